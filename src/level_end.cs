@@ -96,6 +96,9 @@ public class level_end : MonoBehaviour {
 	}
 
 	public void click_sound(){
+		if(PlayerPrefs.GetInt("Sound") == 1){
+			click.Play ();
+		}
 	}
 
 	/// <summary>

@@ -39,8 +39,8 @@ public class level_selection : MonoBehaviour {
 
 
 	/// <summary>
-	/// Enables the first HighestLevel buttons and hides their lock overlays; later level buttons
-	/// are hidden.
+	/// Enables the buttons up to the level after HighestLevel and hides their lock overlays; later
+	/// level buttons are hidden.
 	/// </summary>
 	public void set_btn(){
 		for (int i = 0; i < level_btn.Length; i++) {
@@ -52,12 +52,12 @@ public class level_selection : MonoBehaviour {
 		}
 		hl = PlayerPrefs.GetInt ("HighestLevel");
 
-		// HighestLevel must not exceed level_btn or btns length; with 0 no level opens.
-		for(int i = 0; i < hl; i ++){
+		// HighestLevel counts the levels finished, so the next one opens too, up to the last button.
+		for(int i = 0; i <= hl && i < level_btn.Length; i ++){
 			level_btn[i].GetComponent<Button>().interactable = true;
 			btns [i].SetActive (false);
 		}
-		for(int i = hl; i < level_btn.Length;i ++){
+		for(int i = hl + 1; i < level_btn.Length;i ++){
 			level_btn [i].SetActive (false);
 		}
 	}

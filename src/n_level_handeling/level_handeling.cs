@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
+using UnityEngine.Advertisements;
 
 namespace n_level_handeling {
 	/// <summary>
@@ -159,7 +160,7 @@ namespace n_level_handeling {
 
 
 		void Update () {
-			// The countdown runs only once is_time is set to true elsewhere.
+			// The countdown runs only once OK is pressed.
 			if(is_time){
 				if(i_time >= 0.0f & !is_stop){
 					i_time -= Time.deltaTime;
@@ -194,6 +195,11 @@ namespace n_level_handeling {
 			ok_btn.SetActive (true);
 		}
 
+		public void ok(){
+			ok_btn.SetActive (false);
+			is_time = true;
+		}
+
 		/// <summary>
 		/// 0 gives the normal textures with rain, 1 the snow textures with snow; the effect picked
 		/// is indexed by SelectTaxi, so snow and rain need one entry per taxi.
@@ -216,7 +222,7 @@ namespace n_level_handeling {
 
 
 		public void ShowAd(int val){
-			
+			Advertisement.Show (zone);
 		}
 	}
 }
