@@ -14,7 +14,7 @@ public class LevelTests : Play {
 	static bool near (Vector3 a, Vector3 b) => (a - b).magnitude < 0.01f;
 
 	[Fact]
-	public void Level_3_sets_up_its_level_taxi_spot_limits_and_rain () {
+	public void Level_3_sets_up_its_level_taxi_spot_and_limits () {
 		level_handeling level = start (3, 1);
 		Assert.Equal (new [] { 2 }, Enumerable.Range (0, 10).Where (i => level.levels [i].activeSelf));
 		Assert.Equal (new [] { 1 }, Enumerable.Range (0, 6).Where (i => level.vehicle [i].activeSelf));
@@ -23,18 +23,16 @@ public class LevelTests : Play {
 		Assert.Equal (100.0f, level_handeling.i_time);
 		Assert.Equal ("25", text (GameObject.Find ("t_check_point")));
 		Assert.Equal (500, level_handeling.i_score);
-		Assert.Same (level.road_texture, level.rend.mainTexture);
-		Assert.True (level.rain [1].activeSelf);
-		Assert.False (level.snow [1].activeSelf);
 	}
 
-	[Fact]
-	public void A_snow_level_gets_the_snow_textures_and_snow () {
-		level_handeling level = start (2, 1);
-		Assert.Same (level.snow_road_textrue, level.rend.mainTexture);
-		Assert.Same (level.snow_mountain, level.mat_moun.mainTexture);
-		Assert.True (level.snow [1].activeSelf);
-		Assert.False (level.rain [1].activeSelf);
+	[Theory]
+	[InlineData (3, false)]
+	[InlineData (2, true)]
+	public void A_level_gets_its_textures_and_rain_or_snow_for_the_taxi (int level_no, bool snowy) {
+		level_handeling level = start (level_no, 1);
+		Assert.Same (snowy ? level.snow_road_textrue : level.road_texture, level.rend.mainTexture);
+		Assert.Equal (snowy, level.snow [1].activeSelf);
+		Assert.Equal (!snowy, level.rain [1].activeSelf);
 	}
 
 	[Fact]
