@@ -77,9 +77,8 @@ public class level_selection : MonoBehaviour {
 		StartCoroutine (loadNext ());
 		if(Advertisement.IsReady()){
 			Advertisement.Show("video");
-		}else{
-			// interstitialAd is created 0.5 seconds after Start, so a pick before then reaches a
-			// null field.
+		}else if(interstitialAd != null){
+			// interstitialAd is created 0.5 seconds after Start, so a pick before then shows no ad.
 			interstitialAd.Show();
 		}
 	}

@@ -28,6 +28,7 @@ public class LevelTests : Play {
 	[Theory]
 	[InlineData (3, false)]
 	[InlineData (2, true)]
+	[InlineData (8, false)]
 	public void A_level_gets_its_textures_and_rain_or_snow_for_the_taxi (int level_no, bool snowy) {
 		level_handeling level = start (level_no, 1);
 		Assert.Same (snowy ? level.snow_road_textrue : level.road_texture, level.rend.mainTexture);

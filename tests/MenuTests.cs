@@ -131,4 +131,14 @@ public class MenuTests : Play {
 		Engine.Run (0.2f);
 		Assert.Equal ("game_play", Engine.scene);
 	}
+
+	[Fact]
+	public void A_level_pick_before_the_interstitial_loads_shows_no_interstitial_and_still_loads_game_play () {
+		main_UI.isFromNext = true;
+		open ("main_menu");
+		Engine.Find<level_selection> ().level_select (1);
+		Assert.Equal (new [] { "Audience Network: banner banner_placement at TOP" }, AdLog.shown);
+		Engine.Run (2.1f);
+		Assert.Equal ("game_play", Engine.scene);
+	}
 }

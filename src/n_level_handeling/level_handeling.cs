@@ -134,6 +134,7 @@ namespace n_level_handeling {
 			} else if (i_level == 8) {
 				i_time = 240.0f;
 				i_check_point = 5.0f;
+				change_texture (0);
 				str = "Drive Fast On Road And Reach At Destination before Time";
 				i_score = 1000;
 			} else if (i_level == 9) {
